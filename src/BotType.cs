@@ -1,0 +1,9 @@
+public enum BotType
+{
+    Boar,
+    Wolf,
+    Fish,
+    Goat,
+    Sheep,
+    Lion
+}

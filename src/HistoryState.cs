@@ -1,0 +1,8 @@
+public enum HistoryState
+{
+    Born,
+    Sign,
+    Newspaper,
+    Radio,
+    AntiRad
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ItemStats : ScriptableObject
+{
+    public ItemType type;
+    public string itemName;
+}

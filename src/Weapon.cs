@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Weapon : MonoBehaviour
+{
+    public ItemType type;
+    public int bulletsMag;
+}

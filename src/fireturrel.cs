@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class fireturrel : MonoBehaviour
+{
+    public bool isActive = true;
+}
