@@ -157,7 +157,7 @@ public class GameController : MonoBehaviour {
         var ii = PlayerPrefs.HasKey("cground") ? PlayerPrefs.GetInt("cground") : 0;
         for (int i = 0; i < ii; i++)
         {
-            if (i > 30)
+            if (i >= 30)
             {
                 Instance.LootTheItem(ItemType.Ground);
             }
@@ -394,7 +394,7 @@ public class GameController : MonoBehaviour {
 
     public void PlayItemPhrase(ItemType type)
     {
-        var phrase = historyMessages[(int)type];
+        var phrase = historyMessages[Array.IndexOf(Enum.GetValues(typeof(ItemType)), type)];
 
         switch (type)
         {
@@ -548,8 +548,8 @@ public class GameController : MonoBehaviour {
             }
             
 
-            // If loot is finite destroy game object that represent it. If its not
-            // finite, it will be destroyed when player moves away from it.
+            // If loot is finite destroy game object that represent it, or hide it when a spawner
+            // brings it back. If its not finite, it will be destroyed when player moves away from it.
             if (item == null || item.isFinite)
             {
                 if (lootsInRange.Contains(loot))
@@ -557,7 +557,14 @@ public class GameController : MonoBehaviour {
                     lootsInRange.Remove(loot);
                 }
 
-                Destroy(loot.gameObject);
+                if (item != null && item.parentSI != null)
+                {
+                    item.parentSI.SetActive(false);
+                }
+                else
+                {
+                    Destroy(loot.gameObject);
+                }
             }
 
             // Hide loot button if there are not important loots in range.
@@ -627,7 +634,7 @@ public class GameController : MonoBehaviour {
 
     public bool ConsumeItem(int ind)
     {
-        return false;
+        return ConsumeItem((ItemType)ind);
     }
 
     public bool ConsumeItem(LootItem item)
@@ -682,6 +689,7 @@ public class GameController : MonoBehaviour {
 
     public void Eat(int ind)
     {
+        Eat((ItemType)ind);
     }
 
     public void UpdateInventoryCount(LootItem item)
@@ -776,6 +784,7 @@ public class GameController : MonoBehaviour {
     {
         if (doPlayIntro)
         {
+            SwitchIntro(true);
         }
     }
 
