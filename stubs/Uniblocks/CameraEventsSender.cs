@@ -44,9 +44,10 @@ namespace Uniblocks
             }
         }
 
-        static Index Cell(Vector3 position)
+        // Floor of x + 0.5 rather than RoundToInt, which rounds halves to even.
+        static Index Cell(Vector3 p)
         {
-            return new Index(Mathf.RoundToInt(position.x), Mathf.RoundToInt(position.y), Mathf.RoundToInt(position.z));
+            return new Index(Mathf.FloorToInt(p.x + 0.5f), Mathf.FloorToInt(p.y + 0.5f), Mathf.FloorToInt(p.z + 0.5f));
         }
     }
 }

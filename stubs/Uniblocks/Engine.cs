@@ -21,7 +21,10 @@ namespace Uniblocks
         {
             get
             {
-                if (_instance == null) _instance = FindObjectOfType<Engine>();
+                if (_instance == null)
+                {
+                    _instance = FindObjectOfType<Engine>();
+                }
                 return _instance;
             }
         }
@@ -38,7 +41,7 @@ namespace Uniblocks
                     for (int z = 0; z < Width; z++)
                     {
                         Vector3 position = new Vector3(x * side, y * side, z * side);
-                        GameObject chunkInstance = (GameObject)Instantiate(chunkObject, position, Quaternion.identity);
+                        GameObject chunkInstance = Instantiate(chunkObject, position, Quaternion.identity);
                         Chunk chunk = chunkInstance.GetComponent<Chunk>();
                         chunk.ChunkIndex = new Index(x, y, z);
                         chunk.VoxelData = new ushort[side * side * side];
