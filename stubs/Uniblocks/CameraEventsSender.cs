@@ -44,7 +44,7 @@ namespace Uniblocks
             }
         }
 
-        // Floor of x + 0.5 rather than RoundToInt, which rounds halves to even.
+        // Cell i covers [i-0.5, i+0.5): halves go up.
         static Index Cell(Vector3 p)
         {
             return new Index(Mathf.FloorToInt(p.x + 0.5f), Mathf.FloorToInt(p.y + 0.5f), Mathf.FloorToInt(p.z + 0.5f));

@@ -128,14 +128,7 @@ namespace UnityEngine
                 }
                 else if (call.time <= now + 1e-6)
                 {
-                    if (call.repeat < 0)
-                    {
-                        invokes.Remove(call);
-                    }
-                    else
-                    {
-                        call.time += call.repeat;
-                    }
+                    call.time += call.repeat;
                     if (Runs(call.target))
                     {
                         Send(call.target, call.method);

@@ -454,16 +454,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObject.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return gameObject.GetComponentInChildren<T>();
@@ -527,19 +517,9 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void Invoke(string methodName, float time)
-        {
-            Host.invokes.Add(new Host.Call { target = this, method = methodName, time = Host.now + time, repeat = -1 });
-        }
-
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Host.invokes.Add(new Host.Call { target = this, method = methodName, time = Host.now + time, repeat = repeatRate });
-        }
-
-        public void CancelInvoke()
-        {
-            Host.invokes.RemoveAll(i => i.target == this);
         }
 
         public static void print(object message)

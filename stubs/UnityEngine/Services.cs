@@ -74,11 +74,6 @@ namespace UnityEngine
             return file == null ? null : LoadFile(file);
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
-        }
-
         public static T[] LoadAll<T>(string path) where T : Object
         {
             var dir = Path.Combine(root, path);
