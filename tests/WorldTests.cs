@@ -6,27 +6,27 @@ using Xunit;
 
 public class WorldTests : Play
 {
-    static ushort V(int x, int y, int z) => Engine.Instance.GetChunk(0, 0, 0).GetVoxel(new Index(x, y, z));
+    static ushort Cell(int x, int y, int z) => Engine.Instance.GetChunk(0, 0, 0).GetVoxel(new Index(x, y, z));
 
-    static void S(int x, int y, int z, int id) => Engine.Instance.GetChunk(0, 0, 0).SetVoxel(new Index(x, y, z), (ushort)id, true);
+    static void SetCell(int x, int y, int z, int id) => Engine.Instance.GetChunk(0, 0, 0).SetVoxel(new Index(x, y, z), (ushort)id, true);
 
     [Fact]
     public void TerrainIsGrassOverTwoStoneOverOreAndChunksFlagged()
     {
         Game();
-        Assert.Equal("4444112000", string.Concat(Enumerable.Range(0, 10).Select(y => V(24, y, 24))));
+        Assert.Equal("4444112000", string.Concat(Enumerable.Range(0, 10).Select(y => Cell(24, y, 24))));
         for (int x = 0; x < 48; x++)
         {
             for (int z = 0; z < 48; z++)
             {
                 int top = 79;
-                while (top >= 0 && V(x, top, z) == 0)
+                while (top >= 0 && Cell(x, top, z) == 0)
                 {
                     top--;
                 }
                 for (int y = top; y >= 0; y--)
                 {
-                    Assert.Equal(y == top ? 2 : y >= top - 2 ? 1 : 4, V(x, y, z));
+                    Assert.Equal(y == top ? 2 : y >= top - 2 ? 1 : 4, Cell(x, y, z));
                 }
             }
         }
@@ -43,14 +43,14 @@ public class WorldTests : Play
         var cubes = Get<SetCurCube>("FIRE2").gos;
         Run("call GameController UseItem Stone", "turn CPlayer 90 0 0", "tap");
         Assert.Equal(31, Count(ItemType.Ground));
-        Assert.Equal(0, V(24, 6, 24));
+        Assert.Equal(0, Cell(24, 6, 24));
         Assert.Equal(new[] { 0 }, Enumerable.Range(0, 4).Where(i => cubes[i].activeSelf));
         Assert.Equal(0, gc.CurrentCube);
         Run("turn CPlayer 0 0 0");
         foreach (var (id, type, cube, current) in new[] { (4, ItemType.Stone, 1, 1), (10, ItemType.Wood, 2, 3), (9, ItemType.Stick, 3, 2), (1, ItemType.Ground, 0, 0) })
         {
-            S(24, 9, 25, id);
-            S(24, 10, 25, 8);
+            SetCell(24, 9, 25, id);
+            SetCell(24, 10, 25, 8);
             gc.gimg.localScale = Vector3.zero;
             int n = Count(type);
             Run("tap");
@@ -58,7 +58,7 @@ public class WorldTests : Play
             Assert.Equal(new[] { cube }, Enumerable.Range(0, 4).Where(i => cubes[i].activeSelf));
             Assert.Equal(current, gc.CurrentCube);
             Assert.Equal(Vector3.one, gc.gimg.localScale);
-            Assert.Equal(0, V(24, 9, 25) + V(24, 10, 25));
+            Assert.Equal(0, Cell(24, 9, 25) + Cell(24, 10, 25));
         }
     }
 
@@ -73,16 +73,16 @@ public class WorldTests : Play
             int n = Count(type);
             Run("call GameController UseItem " + type, "tap");
             Assert.Equal(n - 1, Count(type));
-            Assert.Equal(id, V(24, 7, 24));
-            Assert.Equal(id == 9 ? 2 : 1, V(24, 6, 24));
+            Assert.Equal(id, Cell(24, 7, 24));
+            Assert.Equal(id == 9 ? 2 : 1, Cell(24, 6, 24));
             Assert.Equal(n == 1 ? 0 : 1, gc.gimg.localScale.x);
-            S(24, 7, 24, 0);
-            S(24, 6, 24, 2);
+            SetCell(24, 7, 24, 0);
+            SetCell(24, 6, 24, 2);
         }
         Run("call GameController UseItem Stone", "tap");
         Assert.Equal(0, Count(ItemType.Stone));
-        Assert.Equal(0, V(24, 7, 24));
-        Assert.Equal(2, V(24, 6, 24));
+        Assert.Equal(0, Cell(24, 7, 24));
+        Assert.Equal(2, Cell(24, 6, 24));
     }
 
     [Fact]
@@ -94,7 +94,7 @@ public class WorldTests : Play
         Run("turn CPlayer 90 0 0", "frames 1");
         Assert.Equal(new Vector3(24, 6, 24), sel.transform.position);
         Assert.True(sel.GetComponent<Renderer>().enabled);
-        S(24, 9, 26, 4);
+        SetCell(24, 9, 26, 4);
         Run("turn CPlayer 0 0 0", "frames 1");
         Assert.Equal(new Vector3(24, 9, 26), sel.transform.position);
     }
