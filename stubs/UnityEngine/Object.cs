@@ -63,7 +63,7 @@ namespace UnityEngine
             {
                 go.Kill();
             }
-            else if (obj is Component c && !(c is Transform))
+            else if (obj is Component c)
             {
                 c.Kill();
             }
