@@ -7,7 +7,6 @@ public class MenuTests : Play
     public void MenuLoadsDefaultsSetsModeAndStartsTheGame()
     {
         Menu();
-        Host.Frame();
         Assert.Equal(50, PlayerPrefs.GetInt("health"));
         Assert.True(PlayerPrefs.HasKey("blockGrass"));
         Find("MenuManager").GetComponent<MenuManager>().playerData.scores = 7;

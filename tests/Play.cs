@@ -29,7 +29,6 @@ public abstract class Play
         }
         Time.timeScale = 1;
         Host.Load("game");
-        Host.Frame();
         if (!intro)
         {
             GameController.Instance.SwitchIntro(false);

@@ -45,7 +45,8 @@ namespace UnityEngine
         }
 
         // Replaces the scene by the named one: the old scene's objects are destroyed, the builder
-        // makes the new ones, and then Awake and OnEnable run for the active ones in creation order.
+        // makes the new ones, Awake and OnEnable run for the active ones in creation order, and then
+        // the scene's first frame runs, so that its Start has run before any tap or click reaches it.
         public static void Load(string scene)
         {
             pending = null;
@@ -77,6 +78,7 @@ namespace UnityEngine
                     }
                 }
             }
+            Frame();
         }
 
         // Loads the scene that Application.LoadLevel asked for, if any.
