@@ -20,9 +20,9 @@ public class HealthPack : MonoBehaviour {
     {
         GameObject.Find("sndHealthPack").GetComponent<AudioSource>().Play();
         player.health += addH;
-        if (player.health > 1000)
+        if (player.health > 10000)
         {
-            player.health = 1000;
+            player.health = 10000;
         }
         Destroy(gameObject);
     }

@@ -11,7 +11,7 @@ public class WorldTests : Play
     static void SetCell(int x, int y, int z, int id) => Engine.Instance.GetChunk(0, 0, 0).SetVoxel(new Index(x, y, z), (ushort)id, true);
 
     [Fact]
-    public void TerrainIsGrassOverTwoStoneOverOreAndChunksFlagged()
+    public void TerrainIsGrassOverTwoStoneOverOreChunksFlaggedAndSeeded()
     {
         Game();
         Assert.Equal("4444112000", string.Concat(Enumerable.Range(0, 10).Select(y => Cell(24, y, 24))));
@@ -34,6 +34,17 @@ public class WorldTests : Play
         Assert.All(chunks, c => Assert.True(c.VoxelsDone && c.Empty == c.VoxelData.All(v => v == 0)));
         Assert.True(Engine.Instance.GetChunk(1, 4, 1).Empty);
         Assert.False(Engine.Instance.GetChunk(1, 0, 1).Empty);
+        var cells = Engine.Instance.GetChunk(0, 0, 0).VoxelData;
+        Engine.WorldSeed = 105;
+        try
+        {
+            Game();
+            Assert.NotEqual(cells, Engine.Instance.GetChunk(0, 0, 0).VoxelData);
+        }
+        finally
+        {
+            Engine.WorldSeed = 5;
+        }
     }
 
     [Fact]
@@ -194,16 +205,16 @@ public class WorldTests : Play
     }
 
     [Fact]
-    public void HealthPackHealsWhenNearCappedAt1000()
+    public void HealthPackHealsWhenNearCappedAtFullHealth()
     {
         Game();
         var player = Get<Player>("FPSController");
         var pack = Find("HealthPack");
-        player.health = 950;
+        player.health = 9950;
         Run("frames 10");
         Assert.True(pack != null);
         Run("move FPSController 30 4 30", "frames 10");
-        Assert.Equal(1000, player.health);
+        Assert.Equal(10000, player.health);
         Assert.True(pack == null);
         Assert.True(Get<AudioSource>("sndHealthPack").isPlaying);
     }

@@ -8,7 +8,7 @@ public class TerrainGenerator : MonoBehaviour{
 	
 	public void InitializeGenerator(){
 		
-		seed = 5;
+		seed = Engine.WorldSeed;
 		
 		chunk = GetComponent<Chunk>();
 		GenerateVoxelData();

@@ -6,6 +6,8 @@ namespace Uniblocks
     public class Engine : MonoBehaviour
     {
         public static int ChunkSideLength = 16;
+        // The seed that every chunk's terrain generator shifts its noise by.
+        public static int WorldSeed = 5;
         // Block types by id (0 = empty), each carrying a Voxel and its VoxelEvents.
         public GameObject[] blocks;
         // Chunk template carrying a Chunk and a TerrainGenerator.
