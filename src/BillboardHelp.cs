@@ -71,6 +71,7 @@ public class BillboardHelp : MonoBehaviour
     {
         if (Time.timeScale > 0)
         {
+            allTrees.RemoveAll(tree => tree == null);
             foreach (var tree in allTrees)
             {
                 tree.SlowUpdate();

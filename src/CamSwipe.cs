@@ -28,6 +28,11 @@ public class CamSwipe : MonoBehaviour
                 touchPositions.Add(touch.position);
             }
 
+            if (touch.phase == TouchPhase.Canceled)
+            {
+                touchPositions.Clear();
+            }
+
             if (touch.phase == TouchPhase.Ended && touchPositions.Count > 0)
             {
                 fp = touchPositions[0];   

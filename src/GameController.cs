@@ -509,7 +509,7 @@ public class GameController : MonoBehaviour {
 
     public void ProcessLoot(Collider other, bool isEnter)
     {
-        LootButton.SetActive(isEnter);
+        LootButton.SetActive(isEnter || lootsInRange.Count(l => l != null && l != other) > 0);
 
         if (isEnter)
         {

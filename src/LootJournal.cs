@@ -91,7 +91,12 @@ public class LootJournal : MonoBehaviour
 
     public void AddText(string str)
     {
-        messages.Add(new LootMessage(str, baseTime));
+        // SlowUpdate below takes one tick off every message; give it back, so adding only redraws.
+        foreach (var m in messages)
+        {
+            m.time += slowUpdateRate;
+        }
+        messages.Add(new LootMessage(str, baseTime + slowUpdateRate));
         SlowUpdate();
     }
 }

@@ -118,6 +118,7 @@ public class SpawnAnimalBot : MonoBehaviour
                             c1.parentSpawnPoint = this;
                         }
                         bots.Add(g);
+                        Bots.Add(g);
                     }
                 }
             }
