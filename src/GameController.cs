@@ -154,36 +154,36 @@ public class GameController : MonoBehaviour {
         {
             Instance.LootTheItem(ItemType.Ground);
         }
-        var ii = PlayerPrefs.HasKey("cground") ? PlayerPrefs.GetInt("cground") : 0;
-        for (int i = 0; i < ii; i++)
+        var groundCount = PlayerPrefs.HasKey("cground") ? PlayerPrefs.GetInt("cground") : 0;
+        for (int i = 0; i < groundCount; i++)
         {
             if (i >= 30)
             {
                 Instance.LootTheItem(ItemType.Ground);
             }
         }
-        var ii2 = PlayerPrefs.HasKey("cwood") ? PlayerPrefs.GetInt("cwood") : 0;
-        for (int i = 0; i < ii2; i++)
+        var woodCount = PlayerPrefs.HasKey("cwood") ? PlayerPrefs.GetInt("cwood") : 0;
+        for (int i = 0; i < woodCount; i++)
         {
                 Instance.LootTheItem(ItemType.Wood);
         }
-        var ii3 = PlayerPrefs.HasKey("cstone") ? PlayerPrefs.GetInt("cstone") : 0;
-        for (int i = 0; i < ii3; i++)
+        var stoneCount = PlayerPrefs.HasKey("cstone") ? PlayerPrefs.GetInt("cstone") : 0;
+        for (int i = 0; i < stoneCount; i++)
         {
                 Instance.LootTheItem(ItemType.Stone);
         }
-        var ii4 = PlayerPrefs.HasKey("cleaves") ? PlayerPrefs.GetInt("cleaves") : 0;
-        for (int i = 0; i < ii4; i++)
+        var stickCount = PlayerPrefs.HasKey("cleaves") ? PlayerPrefs.GetInt("cleaves") : 0;
+        for (int i = 0; i < stickCount; i++)
         {
                 Instance.LootTheItem(ItemType.Stick);
         }
-        var ii5 = PlayerPrefs.HasKey("cflower") ? PlayerPrefs.GetInt("cflower") : 0;
-        for (int i = 0; i < ii5; i++)
+        var flowerCount = PlayerPrefs.HasKey("cflower") ? PlayerPrefs.GetInt("cflower") : 0;
+        for (int i = 0; i < flowerCount; i++)
         {
             Instance.LootTheItem(ItemType.Flower);
         }
-        var ii6 = PlayerPrefs.HasKey("cbottle") ? PlayerPrefs.GetInt("cbottle") : 0;
-        for (int i = 0; i < ii6; i++)
+        var bottleCount = PlayerPrefs.HasKey("cbottle") ? PlayerPrefs.GetInt("cbottle") : 0;
+        for (int i = 0; i < bottleCount; i++)
         {
             Instance.LootTheItem(ItemType.Bottle);
         }
@@ -282,8 +282,8 @@ public class GameController : MonoBehaviour {
 
     public void Cook()
     {
-        bool hasMeet = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Meat);
-        if (hasMeet && canCook)
+        bool hasMeat = InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Meat);
+        if (hasMeat && canCook)
         {
             LootTheItem(ItemType.FriedMeat);
             ConsumeItem(ItemType.Meat);
@@ -335,7 +335,7 @@ public class GameController : MonoBehaviour {
                 CurrentCube = 2;
                 print("USE LEAVES");
                 gimg.localScale = new Vector3(1f, 1f, 1f);
-                fr2.GetComponent<SetCurCube>().SetC(3);
+                fr2.SetC(3);
                 playerWeapons.CloseInventory();
                 break;
 
@@ -345,7 +345,7 @@ public class GameController : MonoBehaviour {
                 CurrentCube = 0;
                 print("USE GROUND");
                 gimg.localScale = new Vector3(1f, 1f, 1f);
-                fr2.GetComponent<SetCurCube>().SetC(0);
+                fr2.SetC(0);
                 playerWeapons.CloseInventory();
                 break;
 
@@ -361,7 +361,7 @@ public class GameController : MonoBehaviour {
                 CurrentCube = 1;
                 print("USE STONE");
                 gimg.localScale = new Vector3(1f, 1f, 1f);
-                fr2.GetComponent<SetCurCube>().SetC(1);
+                fr2.SetC(1);
                 playerWeapons.CloseInventory();
                 break;
 
@@ -369,7 +369,7 @@ public class GameController : MonoBehaviour {
 
                 CurrentCube = 3;
                 gimg.localScale = new Vector3(1f, 1f, 1f);
-                fr2.GetComponent<SetCurCube>().SetC(2);
+                fr2.SetC(2);
                 playerWeapons.CloseInventory();
                 print("USE WOOD");
                 break;

@@ -170,17 +170,17 @@ public class PlayerData : MonoBehaviour
 
         if (PlayerPrefs.GetInt("gmode") == 0)
         {
-            hmdf = 0f;
+            modeHungerModifier = 0f;
         }
         else
         {
-            hmdf = 0.5f;
+            modeHungerModifier = 0.5f;
         }
-        Debug.Log("H" + hmdf);
+        Debug.Log("H" + modeHungerModifier);
         playerController = FindObjectOfType<PlayerController>();
     }
 
-    private float hmdf;
+    private float modeHungerModifier;
 
     public void UpdateHistoryState()
     {
@@ -252,7 +252,7 @@ public class PlayerData : MonoBehaviour
 
     public void UpdateFulness()
     {
-        if (hmdf == 0)
+        if (modeHungerModifier == 0)
         {
             fulnessCurrent += 1;
         }

@@ -5,19 +5,19 @@ public class ShowHideUrls : MonoBehaviour
     public GameObject[] menu;
     public GameObject btn1;
     public GameObject btn2;
-    private bool b;
+    private bool anyMenuActive;
 
     private void Update()
     {
-        b = false;
+        anyMenuActive = false;
         foreach (var m in menu)
         {
             if (m.activeSelf)
             {
-                b = true;
+                anyMenuActive = true;
             }
         }
-        if (b)
+        if (anyMenuActive)
         {
             if (!btn1.activeSelf)
             {
