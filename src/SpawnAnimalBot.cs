@@ -90,12 +90,10 @@ public class SpawnAnimalBot : MonoBehaviour
             d = Vector3.Distance(pl.position, transform.position);
             if (d < dhi && d > dlow)
             {
-                var c = bots.Count;
-                var gc = Bots.Count;
-                if (gc < max)
+                if (Bots.Count < max)
                 {
                     md = 99999;
-                    for (var q = 0; q < c; q++)
+                    for (var q = 0; q < bots.Count; q++)
                     {
                         d = Vector3.Distance(bots[q].transform.position, transform.position);
                         if (d > 0.001f && d < md)
@@ -134,12 +132,10 @@ public class SpawnAnimalBot : MonoBehaviour
             d = Vector3.Distance(pl.position, transform.position);
             if (d < dhi && d > dlow)
             {
-                var c = bots.Count;
-                var gc = Bots.Count;
-                if (gc < max)
+                if (Bots.Count < max)
                 {
                     md = 99999;
-                    for (var q = 0; q < c; q++)
+                    for (var q = 0; q < bots.Count; q++)
                     {
                         d = Vector3.Distance(bots[q].transform.position, transform.position);
                         if (d > 0.001f && d < md)

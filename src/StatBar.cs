@@ -31,7 +31,7 @@ public class StatBar : MonoBehaviour {
             pcur = a;
         }
 
-        dx = (float) pcur/(float) pmax;
+        dx = (float) pcur/pmax;
         if (dx > 1)
         {
             dx = 1;
@@ -54,7 +54,7 @@ public class StatBar : MonoBehaviour {
 
     private void Update()
 	{
-	    dx = (float)pcur / (float)pmax;
+	    dx = (float)pcur / pmax;
         if (dx > 1)
         {
             dx = 1;

@@ -46,10 +46,10 @@ namespace Uniblocks
 						// the noise while heights stay in world units.
 						voxelAbsolutePosition = new Vector3(voxelAbsolutePosition.x+seed,voxelAbsolutePosition.y,voxelAbsolutePosition.z+seed);
 						//Compose a height map using perlin noise. The numbers passed to PerlinNoise are the 'noise frequency', try smaller values to make more flat terrain.
-						float mapHeight = (UnityEngine.Mathf.PerlinNoise((float) voxelAbsolutePosition.x*0.01f, (float) voxelAbsolutePosition.z*0.01f) * 70.1f);
+						float mapHeight = (UnityEngine.Mathf.PerlinNoise(voxelAbsolutePosition.x*0.01f, voxelAbsolutePosition.z*0.01f) * 70.1f);
 
 						//Add more perlin noise for more detail:
-						float mapHeight2 = (UnityEngine.Mathf.PerlinNoise((float) voxelAbsolutePosition.x*0.085f, (float) voxelAbsolutePosition.z*0.085f) * 9.1f);
+						float mapHeight2 = (UnityEngine.Mathf.PerlinNoise(voxelAbsolutePosition.x*0.085f, voxelAbsolutePosition.z*0.085f) * 9.1f);
 
 						//Add current vertical chunk index to our map height:
 						int currentTerrainHeight = y + chunkSideLength * chunkIndexY;
