@@ -334,7 +334,7 @@ public class GameController : MonoBehaviour {
                 
                 CurrentCube = 2;
                 print("USE LEAVES");
-                gimg.localScale = new Vector3(1f, 1f, 1f);
+                gimg.localScale = Vector3.one;
                 fr2.SetC(3);
                 playerWeapons.CloseInventory();
                 break;
@@ -344,7 +344,7 @@ public class GameController : MonoBehaviour {
                 
                 CurrentCube = 0;
                 print("USE GROUND");
-                gimg.localScale = new Vector3(1f, 1f, 1f);
+                gimg.localScale = Vector3.one;
                 fr2.SetC(0);
                 playerWeapons.CloseInventory();
                 break;
@@ -360,7 +360,7 @@ public class GameController : MonoBehaviour {
                 
                 CurrentCube = 1;
                 print("USE STONE");
-                gimg.localScale = new Vector3(1f, 1f, 1f);
+                gimg.localScale = Vector3.one;
                 fr2.SetC(1);
                 playerWeapons.CloseInventory();
                 break;
@@ -368,7 +368,7 @@ public class GameController : MonoBehaviour {
             case ItemType.Wood:
 
                 CurrentCube = 3;
-                gimg.localScale = new Vector3(1f, 1f, 1f);
+                gimg.localScale = Vector3.one;
                 fr2.SetC(2);
                 playerWeapons.CloseInventory();
                 print("USE WOOD");

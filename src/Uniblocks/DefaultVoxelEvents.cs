@@ -23,28 +23,28 @@ public class DefaultVoxelEvents : VoxelEvents{
 			if(voxelInfo.GetVoxelType().VName=="mossy cobblestone"){
 				GameController.Instance.LootTheItem(ItemType.Stone);
 				if(gimg.gameObject.activeSelf){
-					gimg.localScale = new Vector3(1,1,1);
+					gimg.localScale = Vector3.one;
 					gimg.GetComponent<SetCurCube>().SetC(1);
 					gctrl.CurrentCube = 1;
 				}
 			}else if(voxelInfo.GetVoxelType().VName=="grass"){
 				GameController.Instance.LootTheItem(ItemType.Ground);
 				if(gimg.gameObject.activeSelf){
-					gimg.localScale = new Vector3(1,1,1);
+					gimg.localScale = Vector3.one;
 					gimg.GetComponent<SetCurCube>().SetC(0);
 					gctrl.CurrentCube = 0;
 				}
 			}else if(voxelInfo.GetVoxelType().VName=="dirt"){
 				GameController.Instance.LootTheItem(ItemType.Ground);
 				if(gimg.gameObject.activeSelf){
-					gimg.localScale = new Vector3(1,1,1);
+					gimg.localScale = Vector3.one;
 					gimg.GetComponent<SetCurCube>().SetC(0);
 					gctrl.CurrentCube = 0;
 				}
 			}else if(voxelInfo.GetVoxelType().VName=="wood"){
 				GameController.Instance.LootTheItem(ItemType.Wood);
 				if(gimg.gameObject.activeSelf){
-					gimg.localScale = new Vector3(1,1,1);
+					gimg.localScale = Vector3.one;
 					gimg.GetComponent<SetCurCube>().SetC(2);
 					// CurrentCube must match the placement branches below: 3 places Wood and 2
 					// places Stick, even though SetC receives different numbers here.
@@ -53,7 +53,7 @@ public class DefaultVoxelEvents : VoxelEvents{
 			}else if(voxelInfo.GetVoxelType().VName=="leaves"){
 				GameController.Instance.LootTheItem(ItemType.Stick);
 				if(gimg.gameObject.activeSelf){
-					gimg.localScale = new Vector3(1,1,1);
+					gimg.localScale = Vector3.one;
 					gimg.GetComponent<SetCurCube>().SetC(3);
 					gctrl.CurrentCube = 2;
 				}
@@ -67,7 +67,7 @@ public class DefaultVoxelEvents : VoxelEvents{
 					// Count is read before ConsumeItem, so a count of 1 means this placement uses
 					// the last one and the material image is hidden.
 					if(InventoryBackpack.Instance.itemsDictionary[ItemType.Ground].count==1 && gimg.gameObject.activeSelf){
-						gimg.localScale = new Vector3(0,0,0);
+						gimg.localScale = Vector3.zero;
 					}
 					// The new block goes at adjacentIndex, resolved through the clicked voxel's
 					// chunk.
@@ -78,7 +78,7 @@ public class DefaultVoxelEvents : VoxelEvents{
 			}else if(gctrl.CurrentCube==1){
 				if(InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Stone) && InventoryBackpack.Instance.itemsDictionary[ItemType.Stone].count>0){
 					if(InventoryBackpack.Instance.itemsDictionary[ItemType.Stone].count==1 && gimg.gameObject.activeSelf){
-						gimg.localScale = new Vector3(0,0,0);
+						gimg.localScale = Vector3.zero;
 					}
 					VoxelInfo voxelInfo2 = new VoxelInfo(voxelInfo.adjacentIndex, voxelInfo.chunk);
                 	Voxel.PlaceBlock(voxelInfo2, 4);
@@ -87,7 +87,7 @@ public class DefaultVoxelEvents : VoxelEvents{
 			}else if(gctrl.CurrentCube == 2){
 				if(InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Stick) && InventoryBackpack.Instance.itemsDictionary[ItemType.Stick].count>0){
 					if(InventoryBackpack.Instance.itemsDictionary[ItemType.Stick].count==1 && gimg.gameObject.activeSelf){
-						gimg.localScale = new Vector3(0,0,0);
+						gimg.localScale = Vector3.zero;
 					}
 					VoxelInfo voxelInfo2 = new VoxelInfo(voxelInfo.adjacentIndex, voxelInfo.chunk);
                 	Voxel.PlaceBlock(voxelInfo2, 9);
@@ -96,7 +96,7 @@ public class DefaultVoxelEvents : VoxelEvents{
 			}else if(gctrl.CurrentCube == 3){
 				if(InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.Wood) && InventoryBackpack.Instance.itemsDictionary[ItemType.Wood].count>0){
 					if(InventoryBackpack.Instance.itemsDictionary[ItemType.Wood].count==1 && gimg.gameObject.activeSelf){
-						gimg.localScale = new Vector3(0,0,0);
+						gimg.localScale = Vector3.zero;
 					}
 					VoxelInfo voxelInfo2 = new VoxelInfo(voxelInfo.adjacentIndex, voxelInfo.chunk);
                 	Voxel.PlaceBlock(voxelInfo2, 10);
